@@ -14,7 +14,6 @@ public static class Host
 {
     public static void Start()
     {
-        Engine.Reset();
         Engine.AddLayer(8, "Lintasan");
         Engine.AddScene(0, "Main Menu", MainMenuScene.Build);
         Engine.LoadScene(0);

@@ -147,6 +147,7 @@ public class DatabaseManager : MonoBehaviour
             textSkillsValue[1].text = PlayerPrefs.GetInt(hintValue).ToString();
             textCoinsValue[0].text = PlayerPrefs.GetInt(myCoinsKey).ToString();
             textCoinsValue[1].text = PlayerPrefs.GetInt(myCoinsKey).ToString();
+            coinsTemp = PlayerPrefs.GetInt(myCoinsKey);
         }
     }
 }
