@@ -16,6 +16,8 @@ public static class Host
     {
         Engine.AddLayer(8, "Lintasan");
         Engine.AddScene(0, "Main Menu", MainMenuScene.Build);
+        Engine.AddScene(26, "Act 2 Level 1", Act2Scene.Build);
+        Engine.AddScene(27, "Act 2 Level 2", Act2Scene.Build);
         Engine.LoadScene(0);
     }
 
