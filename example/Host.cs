@@ -16,6 +16,12 @@ public static class Host
     {
         Engine.AddLayer(8, "Lintasan");
         Engine.AddScene(0, "Main Menu", MainMenuScene.Build);
+        for (int level = 1; level <= 24; level++)
+        {
+            Engine.AddScene(level, "Level " + level, Act1Scene.Build);
+        }
+        Engine.AddScene(25, "Cutscene Act 2", () => CutScene.Build(26));
+        Engine.AddScene(50, "Cutscene Act 1", () => CutScene.Build(1));
         Engine.AddScene(26, "Act 2 Level 1", Act2Scene.Build);
         Engine.AddScene(27, "Act 2 Level 2", Act2Scene.Build);
         Engine.LoadScene(0);

@@ -192,26 +192,31 @@ namespace UnityEngine
                 go.transform.Rotate(new Vector3(0, 0, body.angularVelocity * dt));
             }
 
+            // Only pairs that a script can hear: two colliders without a script send nothing.
             List<Collider2D> colliders = Colliders();
-            HashSet<ValueTuple<Collider2D, Collider2D>> now = new HashSet<ValueTuple<Collider2D, Collider2D>>();
+            List<ValueTuple<Collider2D, Collider2D>> now = new List<ValueTuple<Collider2D, Collider2D>>();
             for (int i = 0; i < colliders.Count; i++)
             {
+                bool heard = colliders[i].GetComponent<MonoBehaviour>() != null;
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
-                    if (colliders[i].gameObject != colliders[j].gameObject && colliders[i].Overlaps(colliders[j]))
+                    if ((heard || colliders[j].GetComponent<MonoBehaviour>() != null)
+                        && colliders[i].gameObject != colliders[j].gameObject && colliders[i].Overlaps(colliders[j]))
                     {
                         now.Add(ValueTuple.Create(colliders[i], colliders[j]));
                     }
                 }
             }
-            foreach (ValueTuple<Collider2D, Collider2D> pair in now)
-            {
-                string message = touching.Remove(pair) ? "OnTriggerStay2D" : "OnTriggerEnter2D";
-                Pair(pair, message);
-            }
-            foreach (ValueTuple<Collider2D, Collider2D> pair in touching)
+            // Pairs that parted first, so a zone still touched is marked again after a tile is left.
+            HashSet<ValueTuple<Collider2D, Collider2D>> parted = new HashSet<ValueTuple<Collider2D, Collider2D>>(touching);
+            parted.ExceptWith(now);
+            foreach (ValueTuple<Collider2D, Collider2D> pair in parted)
             {
                 Pair(pair, "OnTriggerExit2D");
+            }
+            foreach (ValueTuple<Collider2D, Collider2D> pair in now)
+            {
+                Pair(pair, touching.Contains(pair) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
             }
             touching.Clear();
             touching.UnionWith(now);
