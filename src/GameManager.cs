@@ -151,11 +151,11 @@ public class GameManager : MonoBehaviour
             // Slow halves game speed; if both skills were on at once neither branch applies.
             Time.timeScale = 0.5f;
         }
-        if (hintSkill == false && PlayerPrefs.GetInt("hintValue") > 0)
+        if (hintSkill == false && slowSkill == false && PlayerPrefs.GetInt("hintValue") > 0)
         {
             hintButton.interactable = true;
         }
-        if (slowSkill == false && PlayerPrefs.GetInt("slowValue") > 0)
+        if (slowSkill == false && hintSkill == false && PlayerPrefs.GetInt("slowValue") > 0)
         {
             slowButton.interactable = true;
         }
