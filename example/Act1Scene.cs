@@ -243,10 +243,7 @@ public static class Act1Scene
 
     static void Camera(Transform player)
     {
-        GameObject camera = Kit.Make("Main Camera", null);
-        camera.tag = "MainCamera";
-        camera.transform.position = new Vector3(0, 0, -10);
-        camera.AddComponent<Camera>().orthographicSize = 20;
+        GameObject camera = Kit.MainCamera(20).gameObject;
         CameraFollow follow = camera.AddComponent<CameraFollow>();
         Kit.Set(follow, "target", player);
         Kit.Set(follow, "yMin", -5f);

@@ -10,10 +10,7 @@ public static class Act2Scene
 {
     public static void Build()
     {
-        GameObject camera = Kit.Make("Main Camera", null);
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>().orthographicSize = 5;
-        camera.transform.position = new Vector3(0, 0, -10);
+        Kit.MainCamera(5);
 
         Transform ui = Kit.Make("CanvasUI", null).transform;
         Text score = Kit.Label("Score Text", ui, "0");

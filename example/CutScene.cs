@@ -8,9 +8,7 @@ public static class CutScene
 {
     public static void Build(int destination)
     {
-        GameObject camera = Kit.Make("Main Camera", null);
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
+        Kit.MainCamera(5);
 
         GameObject slides = Kit.Make("Cutscene", null);
         Animator animator = slides.AddComponent<Animator>();

@@ -12,9 +12,7 @@ public static class MainMenuScene
 
     public static void Build()
     {
-        GameObject camera = Kit.Make("Main Camera", null);
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
+        Kit.MainCamera(5);
 
         // Signs in and reads the score back before the labels show it.
         GooglePSScript google = Kit.Make<GooglePSScript>("Google Play Services", null);

@@ -65,7 +65,6 @@ public class MainMenuTests : EngineTest
         Assert.Equal(1, PlayerPrefs.GetInt("statusSFX"));
         Assert.False(Get<AudioSource>("Menu Music").isPlaying);
 
-        Engine.AddScene(5, "Level 5", () => { });
         PlayerPrefs.SetInt("statusBGM", 0);
         Play("load 0", "frames 1", "load 5", "frames 1");
         Assert.Single(GameObject.FindGameObjectsWithTag("music"));
@@ -137,7 +136,6 @@ public class MainMenuTests : EngineTest
     {
         PlayerPrefs.SetInt("levelOpenAct1", 2);
         Start();
-        Engine.AddScene(50, "Intro", () => { });
         Play("frames 1", "click Level 3", "click Level 1");
         Assert.True(Get<Animator>("Loading").GetBool("isLoading"));
         Play("frames 170");
