@@ -195,12 +195,12 @@ namespace UnityEngine
             // Only pairs that a script can hear: two colliders without a script send nothing.
             List<Collider2D> colliders = Colliders();
             List<ValueTuple<Collider2D, Collider2D>> now = new List<ValueTuple<Collider2D, Collider2D>>();
+            bool[] heard = colliders.ConvertAll(c => c.GetComponent<MonoBehaviour>() != null).ToArray();
             for (int i = 0; i < colliders.Count; i++)
             {
-                bool heard = colliders[i].GetComponent<MonoBehaviour>() != null;
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
-                    if ((heard || colliders[j].GetComponent<MonoBehaviour>() != null)
+                    if ((heard[i] || heard[j])
                         && colliders[i].gameObject != colliders[j].gameObject && colliders[i].Overlaps(colliders[j]))
                     {
                         now.Add(ValueTuple.Create(colliders[i], colliders[j]));
