@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// coins and a lightning, right at y 20, left at x 20, a jump over the gap at y 32, the junction at
 /// y 44 (right goes on, left ends), left at x 30, right 45 at y 54 and left 45 after the diagonal,
 /// the moving platform at y 75 that slides to its partner 10 to the left, the cannon at y 89, the
-/// landing platforms at y 103 and the finish at y 108.
+/// landing platforms at y 103, the tutorial hint zone at y 106 and the finish at y 108.
 /// </summary>
 public static class Act1Scene
 {
@@ -48,6 +48,7 @@ public static class Act1Scene
             landing[i] = Tile("Landing " + sides[i], 21.07f + 6 * i, 103.07f);
             Zone("Landing Zone " + sides[i], "stopCanonGo" + sides[i], null, 21.07f + 6 * i, 103.07f);
         }
+        Zone("Tutorial Zone", "tutorial", null, 27.07f, 106).GetComponent<BoxCollider2D>().size = new Vector2(14, 1);
         GameObject finish = Zone("Finish", "Finish", null, 27.07f, 110);
         finish.GetComponent<BoxCollider2D>().size = new Vector2(14, 1);
 

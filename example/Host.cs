@@ -52,6 +52,9 @@ public static class Host
                 case "tap":
                     Tap(words, rest);
                     break;
+                case "slide":
+                    Slide(LastSplit(rest)[0], LastSplit(rest)[1]);
+                    break;
                 case "escape":
                     Engine.Press(KeyCode.Escape);
                     break;
@@ -100,11 +103,31 @@ public static class Host
         if (words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
             && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
         {
-            Engine.Tap(x, y);
+            TapOnScreen(x, y, words[1] + " " + words[2]);
             return;
         }
         Vector3 screen = Camera.main.WorldToScreenPoint(Find(rest).transform.position);
-        Engine.Tap(screen.x, screen.y);
+        TapOnScreen(screen.x, screen.y, rest);
+    }
+
+    /// <summary>No finger can touch off the screen.</summary>
+    static void TapOnScreen(float x, float y, string what)
+    {
+        if (x < 0 || x > Screen.width || y < 0 || y > Screen.height)
+        {
+            throw new HostException(what + " is off the screen");
+        }
+        Engine.Tap(x, y);
+    }
+
+    static void Slide(string name, string value)
+    {
+        GameObject target = GameObject.Find(name);
+        if (target == null || target.GetComponent<Slider>() == null)
+        {
+            throw new HostException("no active slider named " + name);
+        }
+        target.GetComponent<Slider>().value = float.Parse(value, CultureInfo.InvariantCulture);
     }
 
     static void Click(string name)

@@ -167,6 +167,19 @@ public class Act1Tests : EngineTest
     }
 
     [Fact]
+    public void TutorialZoneShowsTheHintAndItsOkSendsTheRunnerOnAtFifteen()
+    {
+        PlayTo(1, 10);
+        Play("tap 700 960");
+        Assert.True(RunUntil(() => Active("Tutorial Hint"), 200));
+        Play("click Tutorial OK");
+        Assert.False(Active("Tutorial Hint"));
+        float y = Player.transform.position.y;
+        Play("frames 6");
+        Assert.Equal(y + 1.5f, Player.transform.position.y, 2);
+    }
+
+    [Fact]
     public void ScoreIsCoinsByTheCappedLevelFactorAndTheLightningMultiplier()
     {
         Start();

@@ -135,9 +135,11 @@ public class Act2Tests : EngineTest
     }
 
     [Fact]
-    public void TapInTheBottomThirdShootsNothing()
+    public void TapInTheBottomThirdOrOffTheScreenShootsNothing()
     {
         Level();
+        Assert.True(RunUntil(() => GameObject.Find("Comet") != null, 600));
+        Assert.Contains("Comet is off the screen", Play("tap Comet", "frames 1"));
         GameObject comet = VisibleComet();
         Play("tap 540 100", "frames 5");
         Assert.Equal("Comet", comet.name);

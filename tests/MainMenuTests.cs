@@ -218,8 +218,7 @@ public class MainMenuTests : EngineTest
         Play("click Exit No");
         Assert.False(Active("Old Exit Panel"));
 
-        Get<Slider>("SFX Slider").value = 0.4f;
-        Play("frames 1", "send Old Menu SliderUp");
+        Play("slide SFX Slider 0.4", "frames 1", "send Old Menu SliderUp");
         Assert.Equal(0.4f, PlayerPrefs.GetFloat("paramSFX"));
         Assert.True(Get<AudioSource>("Old Slider Sound").isPlaying);
         Assert.Equal(0.4f, Get<AudioSource>("Old Slider Sound").volume);
