@@ -123,11 +123,12 @@ public static class Host
     static void Slide(string name, string value)
     {
         GameObject target = GameObject.Find(name);
-        if (target == null || target.GetComponent<Slider>() == null)
+        Slider slider = target == null ? null : target.GetComponent<Slider>();
+        if (slider == null)
         {
             throw new HostException("no active slider named " + name);
         }
-        target.GetComponent<Slider>().value = float.Parse(value, CultureInfo.InvariantCulture);
+        slider.value = float.Parse(value, CultureInfo.InvariantCulture);
     }
 
     static void Click(string name)
