@@ -140,8 +140,8 @@ public class Act2GameManager : MonoBehaviour
             panelGameOver.SetActive(false);
             if (cekStatusAct2)
             {
-                // The score is added to the saved coin total here. GameOver and the lost branch of
-                // waitTimeToFinish also add it.
+                // The score is added to the saved coin total here, once, whether waitTimeToFinish
+                // then shows the finish or the game-over panel. GameOver also adds it.
                 int x = PlayerPrefs.GetInt("coinsValue");
                 int y = scoreValue + x;
                 PlayerPrefs.SetInt("coinsValue", y);
@@ -304,9 +304,6 @@ public class Act2GameManager : MonoBehaviour
         // Update from starting the finish again.
         if (Act2HealthMechanic.instance.health[2].fillAmount <= 0f && cekHealth == true)
         {
-            int x = PlayerPrefs.GetInt("coinsValue");
-            int y = scoreValue + x;
-            PlayerPrefs.SetInt("coinsValue", y);
             scorePanelGameOver.text = scoreValue.ToString();
             panelGameOver.SetActive(true);
             cekHealth = false;
@@ -323,6 +320,7 @@ public class Act2GameManager : MonoBehaviour
             PlayerPrefs.SetInt("scoreValue", b);
 
             StartCoroutine(waitAnimator());
+            bool firstFinish = PlayerPrefs.GetInt("starsLevel" + index) == 0;
 
             // Stars come from the first bar that still has health: bar 0 gives 3, bar 1 gives 2,
             // bar 2 gives 1. If none applies, the saved stars stay as they were.
@@ -339,8 +337,8 @@ public class Act2GameManager : MonoBehaviour
                 PlayerPrefs.SetInt("starsLevel" + index, 1);
             }
 
-            // levelOpenAct2 goes up by one every time this branch runs with stars saved.
-            if (PlayerPrefs.GetInt("starsLevel" + index) > 0)
+            // levelOpenAct2 goes up by one the first time this level is finished with stars saved.
+            if (firstFinish && PlayerPrefs.GetInt("starsLevel" + index) > 0)
             {
                 int c = PlayerPrefs.GetInt("levelOpenAct2");
                 c += 1;

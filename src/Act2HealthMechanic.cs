@@ -56,16 +56,15 @@ public class Act2HealthMechanic : MonoBehaviour
         {
             damageValue = 25f;
         }
-        // Damage spills from bar to bar. Example: bar 0 at 30 takes a comet's 50, ending at -20,
-        // and the leftover 50 - 30 = 20 takes bar 1 to 80. A bar left negative is set to 0 on the
-        // next hit.
+        // Damage spills from bar to bar. Example: bar 0 at 30 takes a comet's 50, ending at 0,
+        // and the leftover 50 - 30 = 20 takes bar 1 to 80.
         if (healthValue[2] > 0)
         {
             curHealth = healthValue[0];
             curDamage = damageValue;
             if (healthValue[0] > 0)
             {
-                healthValue[0] = healthValue[0] - curDamage;
+                healthValue[0] = Mathf.Max(healthValue[0] - curDamage, 0f);
             }
             else
             {
@@ -87,7 +86,7 @@ public class Act2HealthMechanic : MonoBehaviour
                 curDamage = damageValue;
                 if (healthValue[1] > 0)
                 {
-                    healthValue[1] = healthValue[1] - curDamage;
+                    healthValue[1] = Mathf.Max(healthValue[1] - curDamage, 0f);
                 }
                 else
                 {
@@ -109,7 +108,7 @@ public class Act2HealthMechanic : MonoBehaviour
                     curDamage = damageValue;
                     if (healthValue[2] > 0)
                     {
-                        healthValue[2] = healthValue[2] - curDamage;
+                        healthValue[2] = Mathf.Max(healthValue[2] - curDamage, 0f);
                     }
                     else
                     {

@@ -53,9 +53,9 @@ public class Act2QnAMechanic : MonoBehaviour
         // renaming a meteor takes it out of play here.
         if(GameObject.Find("Meteor") != null)
         {
-        	buttonLeft.interactable = true;
-        	buttonMid.interactable = true;
-        	buttonRight.interactable = true;
+        	buttonLeft.interactable = !wrong;
+        	buttonMid.interactable = !wrong;
+        	buttonRight.interactable = !wrong;
         	if (random == 0)
         	{
         		print("left");
@@ -139,7 +139,7 @@ public class Act2QnAMechanic : MonoBehaviour
                 count = 0;
                 ancur = false;
             }
-            else if (wrong == true)
+            else if (wrong == true && !panel.activeSelf)
             {
                 StartCoroutine(jammedWarning());
             }

@@ -284,6 +284,7 @@ public class MainMenuManager : MonoBehaviour
     {
         panelCredit.SetActive(true);
         creditText.transform.position = creditPos;
+        time = 0;
         AnimatorManager.instance.MainMenuAnimator.enabled = false;
     }
 

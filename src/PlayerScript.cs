@@ -69,6 +69,7 @@ public class PlayerScript : MonoBehaviour {
 	int ranTurn;
 	bool goJump;
 	bool jumpCek;
+	Coroutine jumpTime;
 	bool deathPlat;
 	string levelOpenKeyAct1 = "levelOpenAct1";
 	[SerializeField]
@@ -421,6 +422,7 @@ public class PlayerScript : MonoBehaviour {
 		yield return new WaitForSeconds (waitTime);
 		myAnimator.ResetTrigger("jump");
 		jumpCek = false;
+		jumpTime = null;
 	}
 	public void player(){
 		if (!stopCekCanon) {
@@ -466,10 +468,9 @@ public class PlayerScript : MonoBehaviour {
 		}else {
 			myAnimator.enabled = true;
 		}
-		if (jumpCek) {
-			// A new coroutine starts every frame while jumpCek is true, so several may run and
-			// reset the jump together.
-			StartCoroutine (JumpTime (0.5f));
+		if (jumpCek && jumpTime == null) {
+			// One coroutine a jump resets it 0.5 seconds later.
+			jumpTime = StartCoroutine (JumpTime (0.5f));
 		}
 		if (!deathPlayer&&!shoot&&Input.GetMouseButtonDown (0) && !rect.Contains (Input.mousePosition) 
 			&& !beforePlay && !jumpCek) {

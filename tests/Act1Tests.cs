@@ -102,6 +102,14 @@ public class Act1Tests : EngineTest
         PlayTo(1, 2);
         Play("frames 60", "frames 30");
         Assert.True(Player.deathPlayer);
+
+        Start();
+        Play("load 1");
+        Player.turn.Insert(2, PlayerScript.Turn.jump);
+        Play("click Play Button");
+        Play(Route.Take(4).ToArray());
+        Play("frames 20", "tap 700 960", "frames 36", "tap 700 960", "frames 30");
+        Assert.False(Player.deathPlayer);
     }
 
     [Fact]

@@ -198,6 +198,9 @@ public class Act2Tests : EngineTest
         Assert.False(Active("Jammed Panel"));
         Assert.True(Get<Button>(right).interactable);
         Assert.Null(GameObject.Find("Missile(Clone)"));
+        Play("click " + wrong, "frames 20");
+        Assert.True(Active("Jammed Panel"));
+        Assert.Contains("is not interactable", Play("click " + right));
     }
 
     [Fact]
@@ -209,16 +212,18 @@ public class Act2Tests : EngineTest
         Play("frames 1");
         SpawnPrefab(3, "Meteor", 0, -4.6f);
         Play("frames 1");
+        Act2HealthMechanic health = Get<Act2HealthMechanic>("Health");
+        Animator ship = Get<Animator>("Player Ship");
+        Assert.Equal(new[] { 0f, 50f, 100f }, health.healthValue);
+        Assert.Equal(150f, ship.GetFloat("taptoHealth"));
         Spawn("MeteorFragment1", 0, -4.6f);
         Play("frames 1");
         Spawn("Starfall", 0, -4.6f);
         Play("frames 1");
-        Act2HealthMechanic health = Get<Act2HealthMechanic>("Health");
         Assert.Equal(new[] { 0f, 0f, 75f }, health.healthValue);
         Assert.Equal(0.75f, health.health[2].fillAmount);
         Assert.Equal(0f, health.health[1].fillAmount);
         Assert.Equal(0, Act2QnAMechanic.instance.count);
-        Animator ship = Get<Animator>("Player Ship");
         Assert.Equal(75f, ship.GetFloat("taptoHealth"));
         Assert.Contains("taptoDamaged", ship.ToString());
     }
@@ -318,6 +323,17 @@ public class Act2Tests : EngineTest
         }
     }
 
+    /// <summary>The wave bar full and every comet and meteor counted, with a score of 40.</summary>
+    void FullBar(float bar0, float bar1)
+    {
+        Get<Act2HealthMechanic>("Health").healthValue = new[] { bar0, bar1, 60f };
+        Manager.scoreValue = 40;
+        Manager.scoreText.text = "40";
+        Manager.waves.value = 1;
+        Manager.countDestroyed = 12;
+        Play("frames 1");
+    }
+
     [Theory]
     [InlineData(100f, 100f, 3)]
     [InlineData(0f, 30f, 2)]
@@ -325,12 +341,7 @@ public class Act2Tests : EngineTest
     public void FullBarFinishesWithStarsFromTheFirstBarWithHealth(float bar0, float bar1, int stars)
     {
         Level();
-        Get<Act2HealthMechanic>("Health").healthValue = new[] { bar0, bar1, 60f };
-        Manager.scoreValue = 40;
-        Manager.scoreText.text = "40";
-        Manager.waves.value = 1;
-        Manager.countDestroyed = 12;
-        Play("frames 1");
+        FullBar(bar0, bar1);
         Assert.Equal(40, PlayerPrefs.GetInt("coinsValue"));
         Play("frames 125");
         Assert.True(Active("Finish Panel"));
@@ -341,6 +352,11 @@ public class Act2Tests : EngineTest
         Assert.Equal(1, PlayerPrefs.GetInt("levelOpenAct2"));
         Play("frames 185");
         Assert.Equal(0, Time.timeScale);
+        Play("click Finish Retry", "frames 2", "click Play Button");
+        FullBar(bar0, bar1);
+        Play("frames 125");
+        Assert.Equal(80, PlayerPrefs.GetInt("scoreValue"));
+        Assert.Equal(1, PlayerPrefs.GetInt("levelOpenAct2"));
         Play("click Next", "frames 1");
         Assert.Equal(27, SceneManager.GetActiveScene().buildIndex);
     }

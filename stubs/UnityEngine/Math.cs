@@ -239,6 +239,7 @@ namespace UnityEngine
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Ceil(float f) { return (float)Math.Ceiling(f); }
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
+        public static float Max(float a, float b) { return Math.Max(a, b); }
 
         public static float Clamp(float value, float min, float max)
         {
