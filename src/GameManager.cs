@@ -38,7 +38,7 @@ public class GameManager : MonoBehaviour
 
     [HideInInspector]
     public int curLevel;
-    private float i;
+    private float deathTimer;
     private bool scoreChanged;
 
     //Skills
@@ -106,10 +106,10 @@ public class GameManager : MonoBehaviour
         }
         if (PlayerScript.curPlayer.deathPlayer == true && fixDeath == 0)
         {
-            i = i + Time.deltaTime;
+            deathTimer = deathTimer + Time.deltaTime;
             // Shows game over 2 seconds after death; fixDeath stops coins being added more than
             // once.
-            if (i >= 2)
+            if (deathTimer >= 2)
             {
                 gameOver.SetActive(true);
                 CoinChange();

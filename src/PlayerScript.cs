@@ -4,9 +4,9 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Drives the runner from one tap per action. Index a walks the turn list, i walks the cannon
-/// arrays, x walks the moving-platform arrays and rootCount walks rootLeft and rootRight; each only
-/// increases, so every array must be ordered in the sequence the track meets them.
+/// Drives the runner from one tap per action. turnIndex walks the turn list, canonIndex the cannon
+/// arrays, platformIndex the moving-platform arrays and rootCount walks rootLeft and rootRight; each
+/// only increases, so every array must be ordered in the sequence the track meets them.
 /// </summary>
 public class PlayerScript : MonoBehaviour {
 
@@ -14,16 +14,16 @@ public class PlayerScript : MonoBehaviour {
 	public GameObject[] movePlatform;
 	public GameObject[] staticPlatform;
 	[HideInInspector]
-	int i;
+	int canonIndex;
 	[HideInInspector]
-	int x;
+	int platformIndex;
 	public float moveSpeed;
 	[HideInInspector]
 	public int fix;
 	[HideInInspector]
 	public float zRotate;
 	int fixFinish;
-	float c;
+	float finishTimer;
 	[HideInInspector]
 	public bool tutCon, turnLeft90, turnRight90, turnLeft45, turnRight45;
 	[HideInInspector]
@@ -85,7 +85,7 @@ public class PlayerScript : MonoBehaviour {
 	[HideInInspector]
 	public int cameraStopCounter;
 	int rootCount;
-	int a;
+	int turnIndex;
 
 	private void Awake ()
 	{
@@ -170,7 +170,7 @@ public class PlayerScript : MonoBehaviour {
 		}
 		if (other.tag == "stopLeft" || other.tag == "stopRight") {
 			// Passing a moving-platform marker advances to the next entry in the turn list.
-			a += 1;
+			turnIndex += 1;
 		}
 		if (other.tag == "OnColDestroy") {
 			deathPlat = true;
@@ -193,12 +193,12 @@ public class PlayerScript : MonoBehaviour {
 			timerCanon = 0;
 			bar [0].fillAmount = 1;
 			bar [0].color = Color.green;
-			a += 1;
+			turnIndex += 1;
 			cameraStopCounter+=1;
-			// Snaps onto the landing platform for cannon i and negates its z rotation; the Y
+			// Snaps onto the current cannon's landing platform and negates its z rotation; the Y
 			// variants below keep the sign as it is.
-			transform.eulerAngles = new Vector3 (0, 0, staticPlatformRight [i].transform.eulerAngles.z * -1);
-			transform.position = new Vector2(staticPlatformRight[i].transform.position.x,staticPlatformRight[i].transform.position.y
+			transform.eulerAngles = new Vector3 (0, 0, staticPlatformRight [canonIndex].transform.eulerAngles.z * -1);
+			transform.position = new Vector2(staticPlatformRight[canonIndex].transform.position.x,staticPlatformRight[canonIndex].transform.position.y
 			);
 		}
 		if (other.tag == "stopCanonGoLeft") {
@@ -206,10 +206,10 @@ public class PlayerScript : MonoBehaviour {
 			timerCanon = 0;
 			bar [0].fillAmount = 1;
 			bar [0].color = Color.green;
-			a += 1;
+			turnIndex += 1;
 			cameraStopCounter+=1;
-			transform.eulerAngles = new Vector3 (0, 0, staticPlatformLeft [i].transform.eulerAngles.z * -1);
-			transform.position = new Vector2(staticPlatformLeft[i].transform.position.x,staticPlatformLeft[i].transform.position.y
+			transform.eulerAngles = new Vector3 (0, 0, staticPlatformLeft [canonIndex].transform.eulerAngles.z * -1);
+			transform.position = new Vector2(staticPlatformLeft[canonIndex].transform.position.x,staticPlatformLeft[canonIndex].transform.position.y
 			);
 		}
 		if (other.tag == "stopCanonGoMid") {
@@ -217,10 +217,10 @@ public class PlayerScript : MonoBehaviour {
 			timerCanon = 0;
 			bar [0].fillAmount = 1;
 			bar [0].color = Color.green;
-			a += 1;
+			turnIndex += 1;
 			cameraStopCounter+=1;
-			transform.eulerAngles = new Vector3 (0, 0, staticPlatformMid [i].transform.eulerAngles.z * -1);
-			transform.position = new Vector2(staticPlatformMid[i].transform.position.x,staticPlatformMid[i].transform.position.y
+			transform.eulerAngles = new Vector3 (0, 0, staticPlatformMid [canonIndex].transform.eulerAngles.z * -1);
+			transform.position = new Vector2(staticPlatformMid[canonIndex].transform.position.x,staticPlatformMid[canonIndex].transform.position.y
 			);
 		}
 		if (other.tag == "stopCanonGoRightY") {
@@ -228,10 +228,10 @@ public class PlayerScript : MonoBehaviour {
 			timerCanon = 0;
 			bar [0].fillAmount = 1;
 			bar [0].color = Color.green;
-			a += 1;
+			turnIndex += 1;
 			cameraStopCounter+=1;
-			transform.eulerAngles = new Vector3 (0, 0, staticPlatformRight [i].transform.eulerAngles.z * 1);
-			transform.position = new Vector2(staticPlatformRight[i].transform.position.x,staticPlatformRight[i].transform.position.y
+			transform.eulerAngles = new Vector3 (0, 0, staticPlatformRight [canonIndex].transform.eulerAngles.z * 1);
+			transform.position = new Vector2(staticPlatformRight[canonIndex].transform.position.x,staticPlatformRight[canonIndex].transform.position.y
 			);
 		}
 		if (other.tag == "stopCanonGoLeftY") {
@@ -239,10 +239,10 @@ public class PlayerScript : MonoBehaviour {
 			timerCanon = 0;
 			bar [0].fillAmount = 1;
 			bar [0].color = Color.green;
-			a += 1;
+			turnIndex += 1;
 			cameraStopCounter+=1;
-			transform.eulerAngles = new Vector3 (0, 0, staticPlatformLeft [i].transform.eulerAngles.z * 1);
-			transform.position = new Vector2(staticPlatformLeft[i].transform.position.x,staticPlatformLeft[i].transform.position.y
+			transform.eulerAngles = new Vector3 (0, 0, staticPlatformLeft [canonIndex].transform.eulerAngles.z * 1);
+			transform.position = new Vector2(staticPlatformLeft[canonIndex].transform.position.x,staticPlatformLeft[canonIndex].transform.position.y
 			);
 		}
 		if (other.tag == "stopCanonGoMidY") {
@@ -250,10 +250,10 @@ public class PlayerScript : MonoBehaviour {
 			timerCanon = 0;
 			bar [0].fillAmount = 1;
 			bar [0].color = Color.green;
-			a += 1;
+			turnIndex += 1;
 			cameraStopCounter+=1;
-			transform.eulerAngles = new Vector3 (0, 0, staticPlatformMid [i].transform.eulerAngles.z * 1);
-			transform.position = new Vector2(staticPlatformMid[i].transform.position.x,staticPlatformMid[i].transform.position.y
+			transform.eulerAngles = new Vector3 (0, 0, staticPlatformMid [canonIndex].transform.eulerAngles.z * 1);
+			transform.position = new Vector2(staticPlatformMid[canonIndex].transform.position.x,staticPlatformMid[canonIndex].transform.position.y
 			);
 		}
 	}
@@ -272,7 +272,7 @@ public class PlayerScript : MonoBehaviour {
 			count = 0;
 		}
 		if (other.tag == "skipper") {
-			a += 1;
+			turnIndex += 1;
 		}
 		if (other.tag == "skipRoot") {
 			rootCount += 1;
@@ -281,17 +281,17 @@ public class PlayerScript : MonoBehaviour {
 			timerCanon = 0;
 			// Moves on to the next cannon only after leaving its landing zone, so the landing snap
 			// above still uses the current index.
-			i += 1;
+			canonIndex += 1;
 			stopCanonGoLeft = false;
 		}
 		if (other.tag == "stopCanonGoMid" || other.tag == "stopCanonGoMidY") {
 			timerCanon = 0;
-			i += 1;
+			canonIndex += 1;
 			stopCanonGoMid = false;
 		}
 		if (other.tag == "stopCanonGoRight" || other.tag == "stopCanonGoRightY") {
 			timerCanon = 0;
-			i += 1;		
+			canonIndex += 1;		
 			stopCanonGoRight = false;
 		}
 	}
@@ -329,14 +329,14 @@ public class PlayerScript : MonoBehaviour {
 	}
 
 	public void PlayerStop() {
-		// Any exception, for example x past the end of the platform arrays, is swallowed and the
-		// rest of the stop is skipped.
+		// Any exception, for example platformIndex past the end of the platform arrays, is swallowed
+		// and the rest of the stop is skipped.
 		try{
 			partikel.SetActive (false);
-			animPlat [x].speed = 1f;
+			animPlat [platformIndex].speed = 1f;
 			myAnimator.SetBool ("idle", true);				
 			// Parenting to the platform makes the player ride along when movePlat translates it.
-			transform.parent = movePlatform [x].transform;
+			transform.parent = movePlatform [platformIndex].transform;
 			stopCek = true;
 			timer = 0;
 		}catch (System.Exception ex){
@@ -348,17 +348,17 @@ public class PlayerScript : MonoBehaviour {
 			timerBar [0].SetActive (true);
 			timerBarAnim[0].SetBool("end", false);
 			timerBarAnim [0].SetBool ("start", true);
-			arrowAnim [i].speed = 1;
-			canonGoesUp [i].GetComponent<SpriteRenderer> ().sortingOrder = -8;
+			arrowAnim [canonIndex].speed = 1;
+			canonGoesUp [canonIndex].GetComponent<SpriteRenderer> ().sortingOrder = -8;
 			stopCekCanon = true;
 			myAnimator.SetTrigger ("canon");
-			canonBawah [i].speed = 1;
-			canon [i].speed = 1;
-			canonAnim [i].speed = 1;
-			canon [i].SetTrigger ("canon");
-			transform.position = new Vector2(canonPlatform[i].transform.position.x, canonPlatform[i].transform.position.y
+			canonBawah [canonIndex].speed = 1;
+			canon [canonIndex].speed = 1;
+			canonAnim [canonIndex].speed = 1;
+			canon [canonIndex].SetTrigger ("canon");
+			transform.position = new Vector2(canonPlatform[canonIndex].transform.position.x, canonPlatform[canonIndex].transform.position.y
 			);
-			transform.parent = canonPlatform [i].transform;
+			transform.parent = canonPlatform [canonIndex].transform;
 			// Runs every frame while resting in a cannon; at 5 seconds the cannon fires on its
 			// own.
 			timerCanon += Time.deltaTime;
@@ -382,23 +382,23 @@ public class PlayerScript : MonoBehaviour {
 		if (stopGoX) {
 			// Aligns the moving platform with its static partner on one axis before releasing the
 			// player.
-			movePlatform [x].transform.position = new Vector2 (staticPlatform [x].transform.position.x, movePlatform [x].transform.position.y);
+			movePlatform [platformIndex].transform.position = new Vector2 (staticPlatform [platformIndex].transform.position.x, movePlatform [platformIndex].transform.position.y);
 		} else if (stopGoY) {
-			movePlatform [x].transform.position = new Vector2 (movePlatform [x].transform.position.x, staticPlatform [x].transform.position.y);
+			movePlatform [platformIndex].transform.position = new Vector2 (movePlatform [platformIndex].transform.position.x, staticPlatform [platformIndex].transform.position.y);
 		}
 		transform.parent = null;
 		stopCek = false;
 		// The next stop uses the next moving platform.
-		x += 1;
+		platformIndex += 1;
 	}
 	public void Shoot(){
 		timerBarAnim [0].SetBool ("start", false);
-		canonGoesUp [i].GetComponent<SpriteRenderer> ().sortingOrder = -1;
-		canon [i].speed = 1;
-		canon [i].SetTrigger ("shoot");
+		canonGoesUp [canonIndex].GetComponent<SpriteRenderer> ().sortingOrder = -1;
+		canon [canonIndex].speed = 1;
+		canon [canonIndex].SetTrigger ("shoot");
 		myAnimator.SetTrigger ("shoot");
 		shoot = true;
-		canonAnim [i].Stop ();
+		canonAnim [canonIndex].Stop ();
 		transform.parent = null;
 		timerBar [0].SetActive (false);
 	}
@@ -436,15 +436,15 @@ public class PlayerScript : MonoBehaviour {
 			transform.Translate (Vector3.up * Time.deltaTime * moveSpeed);
 		}
 		if (stopCanonGoLeft) {
-			canonGoesUp [i].GetComponent<SpriteRenderer> ().sortingOrder = 0;
+			canonGoesUp [canonIndex].GetComponent<SpriteRenderer> ().sortingOrder = 0;
 			PlayerGoCanonLeft ();
 		}
 		if (stopCanonGoMid) {
-			canonGoesUp [i].GetComponent<SpriteRenderer> ().sortingOrder = 0;
+			canonGoesUp [canonIndex].GetComponent<SpriteRenderer> ().sortingOrder = 0;
 			PlayerGoCanonMid ();
 		}
 		if (stopCanonGoRight) {
-			canonGoesUp [i].GetComponent<SpriteRenderer> ().sortingOrder = 0;
+			canonGoesUp [canonIndex].GetComponent<SpriteRenderer> ().sortingOrder = 0;
 			PlayerGoCanonRight ();
 		}
 		if (!deathPlayer) {
@@ -476,7 +476,7 @@ public class PlayerScript : MonoBehaviour {
 			&& !beforePlay && !jumpCek) {
 			// Every accepted tap advances the turn index, so the turn list needs one entry per tap
 			// the level expects.
-			a +=1;
+			turnIndex += 1;
 			if (!jumpCek&&!hasFinished) {
 				if (goJump) {
 					jumpSound.Play ();
@@ -504,13 +504,13 @@ public class PlayerScript : MonoBehaviour {
 						turnSound.Play ();
 						turnLeft90 = true;
 						if (rootLeft [rootCount] == true) {
-							a += 1;
+							turnIndex += 1;
 						}
 					} else {
 						turnSound.Play ();
 						turnRight90 = true;
 						if (rootRight [rootCount] == true) {
-							a += 1;
+							turnIndex += 1;
 						}
 					}
 					rootCount += 1;
@@ -520,13 +520,13 @@ public class PlayerScript : MonoBehaviour {
 						turnSound.Play ();
 						turnLeft45 = true;
 						if (rootLeft [rootCount] == true) {
-							a += 1;
+							turnIndex += 1;
 						}
 					} else {
 						turnSound.Play ();
 						turnRight45 = true;
 						if (rootRight [rootCount] == true) {
-							a += 1;
+							turnIndex += 1;
 						}
 					}
 					rootCount += 1;
@@ -568,10 +568,10 @@ public class PlayerScript : MonoBehaviour {
 		if (deathPlat) {
 			// Once deathPlat is set, the current platform plays its falling animation and after
 			// 0.7 seconds is moved to layer 0.
-			animPlat [x].SetBool ("jatuh", true);
+			animPlat [platformIndex].SetBool ("jatuh", true);
 			timerDeath += Time.deltaTime;
 			if (timerDeath > 0.7f) {
-				movePlatform [x].layer = 0;
+				movePlatform [platformIndex].layer = 0;
 			}
 		}
 
@@ -581,9 +581,9 @@ public class PlayerScript : MonoBehaviour {
 			// the stop marker indicates.
 			if (timer > 1) {
 				if (stopRight && !deathPlat) {
-					movePlatform [x].transform.Translate (Vector2.left * Time.deltaTime * 15);
+					movePlatform [platformIndex].transform.Translate (Vector2.left * Time.deltaTime * 15);
 				}else if (stopLeft && !deathPlat) {
-					movePlatform [x].transform.Translate (Vector2.right * Time.deltaTime * 15);
+					movePlatform [platformIndex].transform.Translate (Vector2.right * Time.deltaTime * 15);
 				}	
 			}
 		}
@@ -615,10 +615,10 @@ public class PlayerScript : MonoBehaviour {
 				finishSound.Play ();
 			}
 			myAnimator.SetBool ("finish", true);
-			c += Time.deltaTime;
+			finishTimer += Time.deltaTime;
 			// The result panel appears 2 seconds after the finish; the calls below repeat every
 			// frame from then on.
-			if (c >= 2) {
+			if (finishTimer >= 2) {
 					finishPanel.SetActive (true);
 					GameManager.curGameManager.finishAnimator.SetBool ("finishIn", true);
 					GameManager.curGameManager.finishAnimator.SetInteger("stars",GameManager.curGameManager.sumLightningScore);
@@ -631,7 +631,7 @@ public class PlayerScript : MonoBehaviour {
 	public void turnEnum(){
 	// Sets the flags for the upcoming action; a sentinel entry wraps the index back to 0, and the
 	// list must not end before one.
-	if (turn [a] == Turn.left45) {
+	if (turn [turnIndex] == Turn.left45) {
 			turnLeft45 = true;
 			turnRight45 = false;
 			turnRight90 = false;
@@ -640,7 +640,7 @@ public class PlayerScript : MonoBehaviour {
 			leftRight45 = false;
 			goJump = false;
 					}
-	if (turn[a] == Turn.right90) {
+	if (turn[turnIndex] == Turn.right90) {
 			turnRight90 = true;
 			turnLeft90 = false;
 			turnLeft45 = false;
@@ -649,7 +649,7 @@ public class PlayerScript : MonoBehaviour {
 			leftRight45 = false;
 			goJump = false;
 					}
-	if (turn [a] == Turn.right45) {
+	if (turn [turnIndex] == Turn.right45) {
 			turnRight45 = true;
 			turnLeft45 = false;
 			turnRight90 = false;
@@ -658,7 +658,7 @@ public class PlayerScript : MonoBehaviour {
 			leftRight45 = false;
 			goJump = false;
 				}
-	if (turn [a] == Turn.left90) {
+	if (turn [turnIndex] == Turn.left90) {
 			turnLeft90 = true;
 			turnRight90 = false;
 			turnRight45 = false;
@@ -667,7 +667,7 @@ public class PlayerScript : MonoBehaviour {
 			leftRight45 = false;
 			goJump = false;
 			}
-	if (turn [a] == Turn.simpang45) {
+	if (turn [turnIndex] == Turn.simpang45) {
 			leftRight45 = true;
 			turnLeft90 = false;
 			turnRight90 = false;
@@ -676,7 +676,7 @@ public class PlayerScript : MonoBehaviour {
 			leftRight90 = false;
 			goJump = false;
 				}
-	if (turn[a] == Turn.simpang90) {
+	if (turn[turnIndex] == Turn.simpang90) {
 			leftRight90 = true;
 			turnLeft90 = false;
 			turnRight90 = false;
@@ -684,7 +684,7 @@ public class PlayerScript : MonoBehaviour {
 			turnLeft45 = false;
 			leftRight45 = false;
 			goJump = false;}
-	if (turn[a] == Turn.jump) {
+	if (turn[turnIndex] == Turn.jump) {
 			goJump = true;
 			leftRight90 = false;
 			turnLeft90 = false;
@@ -693,7 +693,7 @@ public class PlayerScript : MonoBehaviour {
 			turnLeft45 = false;
 			leftRight45 = false;
 				}
-	if (turn [a] == Turn.empty) {
+	if (turn [turnIndex] == Turn.empty) {
 			goJump = false;
 			leftRight90 = false;
 			turnLeft90 = false;
@@ -701,8 +701,8 @@ public class PlayerScript : MonoBehaviour {
 			turnRight45 = false;
 			turnLeft45 = false;
 			leftRight45 = false;		}
-	if(turn[a] == Turn.sentinel) {
-			a = 0;
+	if(turn[turnIndex] == Turn.sentinel) {
+			turnIndex = 0;
 				}		
 		}
 }

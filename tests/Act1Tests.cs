@@ -60,10 +60,10 @@ public class Act1Tests : EngineTest
         PlayTo(1, 3);
         Play("frames 87", "tap 200 960", "frames 1");
         Assert.Equal(90f, Player.zRotate);
-        Assert.Equal(4, Field<int>(Player, "a"));
+        Assert.Equal(4, Field<int>(Player, "turnIndex"));
         PlayTo(1, 4);
         Assert.Equal(-90f, Player.zRotate);
-        Assert.Equal(5, Field<int>(Player, "a"));
+        Assert.Equal(5, Field<int>(Player, "turnIndex"));
     }
 
     [Fact]
@@ -74,7 +74,7 @@ public class Act1Tests : EngineTest
         Player.turn = new System.Collections.Generic.List<PlayerScript.Turn> { PlayerScript.Turn.right90, PlayerScript.Turn.sentinel };
         Play("click Play Button", "frames 118", "tap 700 960", "frames 3", "tap 700 960");
         Assert.Equal(-180f, Player.zRotate);
-        Assert.Equal(0, Field<int>(Player, "a"));
+        Assert.Equal(0, Field<int>(Player, "turnIndex"));
     }
 
     [Fact]
@@ -125,7 +125,7 @@ public class Act1Tests : EngineTest
         Play("tap 700 960", "frames 1");
         Assert.Equal(27.07f, Host.Find("Moving Platform").transform.position.x, 2);
         Assert.Null(Player.transform.parent);
-        Assert.Equal(1, Field<int>(Player, "x"));
+        Assert.Equal(1, Field<int>(Player, "platformIndex"));
         Play("frames 30");
         Assert.True(Player.transform.position.y > 78 && !Player.deathPlayer);
     }
