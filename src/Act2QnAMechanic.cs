@@ -16,7 +16,7 @@ public class Act2QnAMechanic : MonoBehaviour
 	/// <summary>
 	/// Index of the button that holds the correct answer: 0 = left, 1 = right, 2 = mid.
 	/// </summary>
-	private int random;
+	private int correctButton;
 	private int randomAnswerLeft;
 	private int randomAnswerRight;
 	private int randomAnswerMid;
@@ -39,7 +39,7 @@ public class Act2QnAMechanic : MonoBehaviour
     {
     	instance = this;
     	// Start draws distractors from 0 to 9, while later rounds draw them from 0 to 20.
-    	random = Random.Range(0,3);
+    	correctButton = Random.Range(0,3);
     	randomAnswerLeft = Random.Range(0,10);
     	randomAnswerRight = Random.Range(0,10);
     	randomAnswerMid = Random.Range(0,10);
@@ -56,7 +56,7 @@ public class Act2QnAMechanic : MonoBehaviour
         	buttonLeft.interactable = !wrong;
         	buttonMid.interactable = !wrong;
         	buttonRight.interactable = !wrong;
-        	if (random == 0)
+        	if (correctButton == 0)
         	{
         		print("left");
         		left = true;
@@ -64,14 +64,14 @@ public class Act2QnAMechanic : MonoBehaviour
         		mid = false;
         		
         	}
-        	else if (random == 1)
+        	else if (correctButton == 1)
         	{
         		print("right");
         		right = true;
         		left = false;
         		mid = false;
         	}
-        	else if (random == 2)
+        	else if (correctButton == 2)
         	{
         		print("mid");
         		mid = true;
@@ -182,7 +182,7 @@ public class Act2QnAMechanic : MonoBehaviour
 					randomAnswerRight = Random.Range(0,21);
 					randomAnswerLeft = Random.Range(0,21);
 					randomAnswerMid = Random.Range(0,21);
-					random = Random.Range(0,3);
+					correctButton = Random.Range(0,3);
 				}
 
 			}
@@ -213,7 +213,7 @@ public class Act2QnAMechanic : MonoBehaviour
 					randomAnswerRight = Random.Range(0,21);
 					randomAnswerLeft = Random.Range(0,21);
 					randomAnswerMid = Random.Range(0,21);
-					random = Random.Range(0,3);
+					correctButton = Random.Range(0,3);
 				}
 
 			}
@@ -244,7 +244,7 @@ public class Act2QnAMechanic : MonoBehaviour
 					randomAnswerRight = Random.Range(0,21);
 					randomAnswerLeft = Random.Range(0,21);
 					randomAnswerMid = Random.Range(0,21);
-					random = Random.Range(0,3);
+					correctButton = Random.Range(0,3);
 				}
 
 			}

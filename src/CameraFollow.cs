@@ -17,7 +17,7 @@ public class CameraFollow : MonoBehaviour
     [SerializeField]
     private float size = 25f;
     private float pengatur;
-    private Camera orthoSize;
+    private Camera myCamera;
     public GameObject[] cameraStop;
     private float time;
 
@@ -25,7 +25,7 @@ public class CameraFollow : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        orthoSize = this.gameObject.GetComponent<Camera>();
+        myCamera = this.gameObject.GetComponent<Camera>();
     }
 
     // Update is called once per frame
@@ -37,16 +37,16 @@ public class CameraFollow : MonoBehaviour
         if (time > 3) { yMin = -999999; }
 
         // Grows 0.1 per frame up to the serialized size, so zoom speed depends on frame rate.
-        if (PlayerScript.curPlayer.stopCanon == true && orthoSize.orthographicSize < size)
+        if (PlayerScript.curPlayer.stopCanon == true && myCamera.orthographicSize < size)
         {
-            orthoSize.orthographicSize += 0.1f;
+            myCamera.orthographicSize += 0.1f;
         }
         if (PlayerScript.curPlayer.stopCanonGoLeft == true || PlayerScript.curPlayer.stopCanonGoRight == true || PlayerScript.curPlayer.stopCanonGoMid == true)
         {
             // 20 is the zoom-in floor; it stops short of it by up to one 0.1 step.
-            if (orthoSize.orthographicSize > 20.0f)
+            if (myCamera.orthographicSize > 20.0f)
             {
-                orthoSize.orthographicSize -= 0.1f;
+                myCamera.orthographicSize -= 0.1f;
             }
         }
 

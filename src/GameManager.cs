@@ -175,12 +175,12 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void ScoreChange()
     {
-        float stars3 = 1;
-        if (sumLightningScore == 1) { stars3 = 1.2f; }
-        else if (sumLightningScore == 2) { stars3 = 1.5f; }
-        else if (sumLightningScore == 3) { stars3 = 2.0f; }
-        float cal = (sumCoinScore) * (curLevel / 5f) * stars3;
-        if ((curLevel / 5f) >= 1) { cal = (sumCoinScore) * 1 * stars3; }
+        float lightningMultiplier = 1;
+        if (sumLightningScore == 1) { lightningMultiplier = 1.2f; }
+        else if (sumLightningScore == 2) { lightningMultiplier = 1.5f; }
+        else if (sumLightningScore == 3) { lightningMultiplier = 2.0f; }
+        float cal = (sumCoinScore) * (curLevel / 5f) * lightningMultiplier;
+        if ((curLevel / 5f) >= 1) { cal = (sumCoinScore) * 1 * lightningMultiplier; }
         int sum = Mathf.CeilToInt(cal);
         scoreResult.text = sum.ToString();
 
