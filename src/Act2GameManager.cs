@@ -142,9 +142,7 @@ public class Act2GameManager : MonoBehaviour
             {
                 // The score is added to the saved coin total here, once, whether waitTimeToFinish
                 // then shows the finish or the game-over panel. GameOver also adds it.
-                int x = PlayerPrefs.GetInt("coinsValue");
-                int y = scoreValue + x;
-                PlayerPrefs.SetInt("coinsValue", y);
+                PlayerPrefs.SetInt("coinsValue", PlayerPrefs.GetInt("coinsValue") + scoreValue);
                 StartCoroutine(waitTimeToFinish());
                 cekStatusAct2 = false;
             }
@@ -250,9 +248,7 @@ public class Act2GameManager : MonoBehaviour
         float healthValue = Act2HealthMechanic.instance.healthValue[0] + Act2HealthMechanic.instance.healthValue[1] + Act2HealthMechanic.instance.healthValue[2];
         if (healthValue <= 0)
         {
-            int x = PlayerPrefs.GetInt("coinsValue");
-            int y = scoreValue + x;
-            PlayerPrefs.SetInt("coinsValue", y);
+            PlayerPrefs.SetInt("coinsValue", PlayerPrefs.GetInt("coinsValue") + scoreValue);
             scorePanelGameOver.text = scoreValue.ToString();
             panelGameOver.SetActive(true);
         }
@@ -313,11 +309,9 @@ public class Act2GameManager : MonoBehaviour
         {
             panelFinish.SetActive(true);
             scorePanelFinish.text = scoreText.text;
-            int a = PlayerPrefs.GetInt("scoreValue");
             // Parses the displayed score, which is always written as a plain number from
             // scoreValue.
-            int b = a + int.Parse(scoreText.text);
-            PlayerPrefs.SetInt("scoreValue", b);
+            PlayerPrefs.SetInt("scoreValue", PlayerPrefs.GetInt("scoreValue") + int.Parse(scoreText.text));
 
             StartCoroutine(waitAnimator());
             bool firstFinish = PlayerPrefs.GetInt("starsLevel" + index) == 0;
@@ -340,9 +334,7 @@ public class Act2GameManager : MonoBehaviour
             // levelOpenAct2 goes up by one the first time this level is finished with stars saved.
             if (firstFinish && PlayerPrefs.GetInt("starsLevel" + index) > 0)
             {
-                int c = PlayerPrefs.GetInt("levelOpenAct2");
-                c += 1;
-                PlayerPrefs.SetInt("levelOpenAct2", c);
+                PlayerPrefs.SetInt("levelOpenAct2", PlayerPrefs.GetInt("levelOpenAct2") + 1);
             }
         }
     }
@@ -368,12 +360,12 @@ public class Act2GameManager : MonoBehaviour
 
     public void SkipLevel()
     {
-        int x = PlayerPrefs.GetInt("coinsValue");
+        int coins = PlayerPrefs.GetInt("coinsValue");
         // A skip costs 800 coins.
-        if (x >= 800)
+        if (coins >= 800)
         {
-            x -= 800;
-            PlayerPrefs.SetInt("coinsValue", x);
+            coins -= 800;
+            PlayerPrefs.SetInt("coinsValue", coins);
             ToNextLevel();
         }
         else
@@ -403,21 +395,21 @@ public class Act2GameManager : MonoBehaviour
 
     void ToNextLevel()
     {
-        int b = SceneManager.GetActiveScene().buildIndex + 1;
+        int nextLevel = SceneManager.GetActiveScene().buildIndex + 1;
         // Build index 100 wraps to scene 27; otherwise the next build index loads.
-        if (b == 100)
+        if (nextLevel == 100)
         {
             SceneManager.LoadScene(27);
         }
         else
         {
-            SceneManager.LoadScene(b);
+            SceneManager.LoadScene(nextLevel);
         }
         // The load takes effect later, so this still runs. levelOpen is only ever raised, never
         // lowered.
-        if (PlayerPrefs.GetInt("levelOpen") < b)
+        if (PlayerPrefs.GetInt("levelOpen") < nextLevel)
         {
-            PlayerPrefs.SetInt("levelOpen", b);
+            PlayerPrefs.SetInt("levelOpen", nextLevel);
         }
     }
 

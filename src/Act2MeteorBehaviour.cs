@@ -17,7 +17,7 @@ public class Act2MeteorBehaviour : MonoBehaviour
     private void Update()
     {
         // Searched by name every frame.
-        meteor = GameObject.Find("MeteorDestroyed") as GameObject;
+        meteor = GameObject.Find("MeteorDestroyed");
         if (Act2QnAMechanic.instance.ancur || Act2QnAMechanic.instance.tembak)
         {
             if (meteor != null)

@@ -155,7 +155,7 @@ public class Act2MissileBehaviour : MonoBehaviour
     private void InstantiateTaptoCanon()
     {
         // The cannon ball exists for 0.2 seconds.
-        GameObject taptoCanon_instance = Instantiate(gameManager.taptoCanoner, transform.position, Quaternion.identity) as GameObject;
+        GameObject taptoCanon_instance = Instantiate(gameManager.taptoCanoner, transform.position, Quaternion.identity);
         Destroy(taptoCanon_instance, 0.2f);
     }
 

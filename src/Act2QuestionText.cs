@@ -30,9 +30,7 @@ public class Act2QuestionText : MonoBehaviour
         Renderer rend = GetComponent<Renderer>();
         rend.sortingLayerID = parentRenderer.sortingLayerID;
         rend.sortingOrder = parentRenderer.sortingOrder + 1;
-        Transform newObject = transform.parent.transform;
         text = GetComponent<TextMesh>();
-        Vector3 pos = newObject.position;
         randomNumberLeft = Random.Range(0,10);
     	randomNumberRight = Random.Range(0,10);
     	randomOperator = Random.Range(0,2);

@@ -16,7 +16,7 @@ public class Act2StraightCometBehaviour : MonoBehaviour
         // The touch area is the bottom third of the screen in pixels, since Input.mousePosition
         // has its origin at the bottom left.
         rect = new Rect(0, 0, Screen.width, Screen.height/3);
-        cometRB = (this).GetComponent<Rigidbody2D>();
+        cometRB = GetComponent<Rigidbody2D>();
         cometRB.angularVelocity = Random.Range(-200,200);
     }
 
@@ -27,11 +27,11 @@ public class Act2StraightCometBehaviour : MonoBehaviour
         // and falls freely while the pointer is inside it.
         if (touched && !rect.Contains(Input.mousePosition))
         {
-            (this).gameObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
+            gameObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
         }
         else
         {
-            (this).gameObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.None;
+            gameObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.None;
         }
     }
 

@@ -20,15 +20,15 @@ public class Act2TaptoCanonBehaviour : MonoBehaviour
         if (collision.gameObject.name == "Comet")
         {
             Debug.Log("Dipanggil");
-            gameManager.scoreValue = (gameManager.scoreValue + 2);
-            gameManager.scoreText.text = string.Empty + gameManager.scoreValue;
+            gameManager.scoreValue = gameManager.scoreValue + 2;
+            gameManager.scoreText.text = "" + gameManager.scoreValue;
             Destroy(collision.gameObject);
         }
         if (collision.gameObject.name == "Starfall")
         {
             Debug.Log("Dipanggil");
-            gameManager.scoreValue = (gameManager.scoreValue + 3);
-            gameManager.scoreText.text = string.Empty + gameManager.scoreValue;
+            gameManager.scoreValue = gameManager.scoreValue + 3;
+            gameManager.scoreText.text = "" + gameManager.scoreValue;
             Destroy(collision.gameObject);
         }
     }

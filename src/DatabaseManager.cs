@@ -100,7 +100,7 @@ public class DatabaseManager : MonoBehaviour
         //Act 2 Start
         levelOpenValueAct2 = PlayerPrefs.GetInt(levelOpenKeyAct2, 1) - 1;
         //Stars2 Start
-        for (int i = 25; i < (arLevelButtonAct2.Length) + 25; i++)
+        for (int i = 25; i < arLevelButtonAct2.Length + 25; i++)
         {
             starsPerLevel[i].images[0] = arLevelButtonAct2[j].transform.GetChild(2).GetChild(0).gameObject;
             starsPerLevel[i].images[1] = arLevelButtonAct2[j].transform.GetChild(2).GetChild(1).gameObject;

@@ -166,7 +166,7 @@ public class GameManager : MonoBehaviour
         coinsResult[0].text = sumCoinScore.ToString();
         coinsResult[1].text = sumCoinScore.ToString();
         newCoinsScore = PlayerPrefs.GetInt("coinsValue") + sumCoinScore;
-        PlayerPrefs.SetInt(("coinsValue"), newCoinsScore);
+        PlayerPrefs.SetInt("coinsValue", newCoinsScore);
     }
 
     /// <summary>
@@ -179,22 +179,22 @@ public class GameManager : MonoBehaviour
         if (sumLightningScore == 1) { lightningMultiplier = 1.2f; }
         else if (sumLightningScore == 2) { lightningMultiplier = 1.5f; }
         else if (sumLightningScore == 3) { lightningMultiplier = 2.0f; }
-        float cal = (sumCoinScore) * (curLevel / 5f) * lightningMultiplier;
-        if ((curLevel / 5f) >= 1) { cal = (sumCoinScore) * 1 * lightningMultiplier; }
+        float cal = sumCoinScore * (curLevel / 5f) * lightningMultiplier;
+        if ((curLevel / 5f) >= 1) { cal = sumCoinScore * 1 * lightningMultiplier; }
         int sum = Mathf.CeilToInt(cal);
         scoreResult.text = sum.ToString();
 
         // Adds the score to the total only once per scene, though the label updates on every call.
         if (scoreChanged == false)
         {
-            int newScore = PlayerPrefs.GetInt(("scoreValue")) + sum;
-            PlayerPrefs.SetInt(("scoreValue"), newScore); scoreChanged = true;
+            int newScore = PlayerPrefs.GetInt("scoreValue") + sum;
+            PlayerPrefs.SetInt("scoreValue", newScore); scoreChanged = true;
         }
         // Keeps the best star count; star keys use build index minus one, so level 1 is
         // starsLevel0.
         if (PlayerPrefs.GetInt("starsLevel" + (curLevel - 1)) < sumLightningScore)
         {
-            PlayerPrefs.SetInt(("starsLevel" + (curLevel - 1)), sumLightningScore);
+            PlayerPrefs.SetInt("starsLevel" + (curLevel - 1), sumLightningScore);
 
         }
     }
@@ -230,7 +230,7 @@ public class GameManager : MonoBehaviour
         // Spends one charge without checking the count; the button is disabled at 0 in Update.
         slowCount = PlayerPrefs.GetInt(slowValue) - 1;
         textSlowValue.text = slowCount.ToString();
-        PlayerPrefs.SetInt(("slowValue"), slowCount);
+        PlayerPrefs.SetInt("slowValue", slowCount);
         slowSkill = true;
     }
 
@@ -242,7 +242,7 @@ public class GameManager : MonoBehaviour
         }
         hintCount = PlayerPrefs.GetInt(hintValue) - 1;
         textHintValue.text = hintCount.ToString();
-        PlayerPrefs.SetInt(("hintValue"), hintCount);
+        PlayerPrefs.SetInt("hintValue", hintCount);
         hintSkill = true;
     }
 
@@ -263,7 +263,7 @@ public class GameManager : MonoBehaviour
         if (newCoinsScore >= 800)
         {
             newCoinsScore -= 800;
-            PlayerPrefs.SetInt(("coinsValue"), newCoinsScore);
+            PlayerPrefs.SetInt("coinsValue", newCoinsScore);
             ToNextLevel();
         }
         else
@@ -286,7 +286,7 @@ public class GameManager : MonoBehaviour
         // Saves the furthest level reached and never lowers it.
         if (PlayerPrefs.GetInt("levelOpen") < nextLevel)
         {
-            PlayerPrefs.SetInt(("levelOpen"), nextLevel);
+            PlayerPrefs.SetInt("levelOpen", nextLevel);
         }
     }
 

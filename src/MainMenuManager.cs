@@ -206,8 +206,7 @@ public class MainMenuManager : MonoBehaviour
             SFX_Buy.Play();
         }
 
-        int coinsCost;
-        coinsCost = 250;
+        int coinsCost = 250;
 
         if (PlayerPrefs.GetInt("coinsValue") >= coinsCost)
         {
@@ -227,8 +226,7 @@ public class MainMenuManager : MonoBehaviour
             SFX_Buy.Play();
         }
 
-        int coinsCost;
-        coinsCost = 500;
+        int coinsCost = 500;
 
         if (PlayerPrefs.GetInt("coinsValue") >= coinsCost)
         {
