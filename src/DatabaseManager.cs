@@ -47,8 +47,8 @@ public class DatabaseManager : MonoBehaviour
         //Skills Awake
         if (PlayerPrefs.GetInt("firstPlay") == 0)
         {
-            PlayerPrefs.SetInt("slowValue", 3);
-            PlayerPrefs.SetInt("hintValue", 3);
+            PlayerPrefs.SetInt(slowValue, 3);
+            PlayerPrefs.SetInt(hintValue, 3);
             PlayerPrefs.SetInt("firstPlay", 1);
         }
 

@@ -56,9 +56,9 @@ public class DatabaseScript : MonoBehaviour
         }
 
         volSFX = mySliderSFX.value;
-        if (volSFX != PlayerPrefs.GetFloat("paramSFX"))
+        if (volSFX != PlayerPrefs.GetFloat(mySFXKey))
         {
-            PlayerPrefs.SetFloat("paramSFX", volSFX);
+            PlayerPrefs.SetFloat(mySFXKey, volSFX);
         }
     }
 

@@ -85,11 +85,11 @@ public class GameManager : MonoBehaviour
     }
     void Update()
     {
-        if (PlayerPrefs.GetInt("slowValue") <= 0)
+        if (PlayerPrefs.GetInt(slowValue) <= 0)
         {
             slowButton.interactable = false;
         }
-        if (PlayerPrefs.GetInt("hintValue") <= 0)
+        if (PlayerPrefs.GetInt(hintValue) <= 0)
         {
             hintButton.interactable = false;
         }
@@ -151,11 +151,11 @@ public class GameManager : MonoBehaviour
             // Slow halves game speed; if both skills were on at once neither branch applies.
             Time.timeScale = 0.5f;
         }
-        if (hintSkill == false && slowSkill == false && PlayerPrefs.GetInt("hintValue") > 0)
+        if (hintSkill == false && slowSkill == false && PlayerPrefs.GetInt(hintValue) > 0)
         {
             hintButton.interactable = true;
         }
-        if (slowSkill == false && hintSkill == false && PlayerPrefs.GetInt("slowValue") > 0)
+        if (slowSkill == false && hintSkill == false && PlayerPrefs.GetInt(slowValue) > 0)
         {
             slowButton.interactable = true;
         }
@@ -230,7 +230,7 @@ public class GameManager : MonoBehaviour
         // Spends one charge without checking the count; the button is disabled at 0 in Update.
         slowCount = PlayerPrefs.GetInt(slowValue) - 1;
         textSlowValue.text = slowCount.ToString();
-        PlayerPrefs.SetInt("slowValue", slowCount);
+        PlayerPrefs.SetInt(slowValue, slowCount);
         slowSkill = true;
     }
 
@@ -242,7 +242,7 @@ public class GameManager : MonoBehaviour
         }
         hintCount = PlayerPrefs.GetInt(hintValue) - 1;
         textHintValue.text = hintCount.ToString();
-        PlayerPrefs.SetInt("hintValue", hintCount);
+        PlayerPrefs.SetInt(hintValue, hintCount);
         hintSkill = true;
     }
 

@@ -208,10 +208,10 @@ public class MainMenuManager : MonoBehaviour
 
         int coinsCost = 250;
 
-        if (PlayerPrefs.GetInt("coinsValue") >= coinsCost)
+        if (PlayerPrefs.GetInt(myCoinsValue) >= coinsCost)
         {
             PlayerPrefs.SetInt("slowValue", PlayerPrefs.GetInt("slowValue") + 1);
-            PlayerPrefs.SetInt(myCoinsValue, PlayerPrefs.GetInt("coinsValue") - coinsCost);
+            PlayerPrefs.SetInt(myCoinsValue, PlayerPrefs.GetInt(myCoinsValue) - coinsCost);
         }
         else
         {
@@ -228,7 +228,7 @@ public class MainMenuManager : MonoBehaviour
 
         int coinsCost = 500;
 
-        if (PlayerPrefs.GetInt("coinsValue") >= coinsCost)
+        if (PlayerPrefs.GetInt(myCoinsValue) >= coinsCost)
         {
             PlayerPrefs.SetInt("hintValue", PlayerPrefs.GetInt("hintValue") + 1);
             PlayerPrefs.SetInt(myCoinsValue, PlayerPrefs.GetInt(myCoinsValue) - coinsCost);
