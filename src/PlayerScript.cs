@@ -325,7 +325,6 @@ public class PlayerScript : MonoBehaviour {
 	public void PlayerJump() {
 		jumpCek = true;
 		myAnimator.SetTrigger("jump");
-		int playerLayer = LayerMask.NameToLayer("");
 	}
 
 	public void PlayerStop() {
